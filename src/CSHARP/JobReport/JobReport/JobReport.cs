@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Windows.Forms;
 using ATSIICore;
 using ATSIICore.Data;
@@ -9,7 +10,6 @@ using ATSIICore.Report.Data;
 using ATSIICore.UI;
 using GenericGUI;
 using JobReport.Report;
-using JobReport.Report.View;
 using NUnit.Framework;
 using XRite.Localization;
 using XRite.Utility;
@@ -104,6 +104,15 @@ namespace JobReport
             public void TestGetName()
             {
                 Assert.AreEqual("Job Statistics Report", m_report.GetName());
+            }
+
+            [Test]
+            public void TestRun()
+            {
+                Console.SetIn(new StringReader("7"));
+                m_report.Run(null);
+                Assert.AreEqual("<Report job=\"7\"><Common>Job Statistics Report</Common><ColorPatchMap /><FrontSheet /><FrontColors><Density /><Lab /></FrontColors><BackSheet /><BackColors><Density /><Lab /></BackColors><JobStatus /></Report>",
+                    File.ReadAllText(Path.GetTempPath() + "JobReport.xml"));
             }
         }
     }

@@ -3,7 +3,7 @@ using ATSIICore.Report;
 using JobReport.Report;
 using XRite.Utility.Collections;
 
-namespace JobReport
+namespace JobReport.Report
 {
     public class JobReportBuilder : IReportBuilder
     {

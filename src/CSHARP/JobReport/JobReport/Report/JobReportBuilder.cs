@@ -1,6 +1,5 @@
 using System.Xml;
 using ATSIICore.Report;
-using JobReport.Report;
 using XRite.Utility.Collections;
 
 namespace JobReport.Report
